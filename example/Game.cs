@@ -136,7 +136,7 @@ public static class Game {
 		controls.playerID = playerID;
 		controls.pulse0 = Make("Charge" + playerID, 0, 0);
 		controls.pulse1 = controls.pulse12 = pulse;
-		controls.transparentBlue = new Material();
+		controls.transparentBlue = new Material { color = Color.blue };
 		return player;
 	}
 }

@@ -38,11 +38,29 @@ public class GameTests {
 		return meteor.GetComponent<particles>();
 	}
 
+	// Charges a second, lets go, and checks the charge marker and the wave.
+	static void Pulse(string key, string player, int playerID) {
+		Step("60 " + key);
+		var marker = Find("Charge" + playerID).transform;
+		Assert.Equal(Find(player).transform.position, marker.position);
+		Assert.True(marker.localScale.x < 1);
+		Assert.Contains("sound: " + player + "\n", Step("2"));
+		Assert.Equal((new Vector3(1000, 1000, 0), 1.2f), (marker.position, marker.localScale.x));
+		var wave = Find("Pulse" + playerID + "(Clone)");
+		Assert.Equal(1f, wave.GetComponent<pulsevelocity>().thrust, 0.001f);
+		Assert.Equal(Color.blue, wave.renderer.material.color);
+	}
+
+	static void Stuck(particles meteor, core core) {
+		Assert.Same(core.transform, meteor.transform.parent);
+		Assert.Equal((true, 0f, Vector3.zero), (meteor.rigidbody.isKinematic, meteor.density, meteor.rigidbody.velocity));
+	}
+
 	[Fact]
 	public void MenuPlayLoadsTheCutSceneAndQuitQuits() {
 		Game.Begin(0);
 		Step("1 click Play");
-		Assert.Equal(1, Application.loadedLevel);
+		Assert.Contains("box 1. CutScene", Step("1"));
 		Game.Begin(0);
 		Assert.Contains("quit", Step("1 click Quit"));
 		Assert.Equal(0, Application.loadedLevel);
@@ -84,19 +102,14 @@ public class GameTests {
 	public void PulseChargesWhileHeldAndFiresWhenLetGo() {
 		Game.Begin(2);
 		var controls = Get<AstroControls>("core");
-		Step("60 left shift");
-		Assert.Equal(0.5f, controls.pulseStrength, 0.001f);
-		Assert.True(Find("Charge1").transform.localScale.x < 1);
-		Assert.Contains("sound: core", Step("1"));
-		Assert.Equal(1f, Get<pulsevelocity>("Pulse1(Clone)").thrust, 0.001f);
+		Pulse("left shift", "core", 1);
 		Step("10 left shift");
 		Assert.Equal(0, controls.pulseStrength);
 		Assert.DoesNotContain("sound", Step("1"));
 		Step("400 left shift");
 		Assert.Equal(0, controls.pulseStrength);
 		Assert.Equal(1, Count("Pulse1(Clone)"));
-		Step("60 space");
-		Assert.Contains("sound: core2", Step("1"));
+		Pulse("space", "core2", 2);
 	}
 
 	[Fact]
@@ -120,7 +133,7 @@ public class GameTests {
 		other.position = new Vector3(-7, 0, 0);
 		var meteor = Meteor(-10, 3);
 		Step("1 left shift", "20");
-		Assert.True(meteor.rigidbody.velocity.y > 1);
+		Assert.True(meteor.rigidbody.velocity.y > 1 && meteor.rigidbody.velocity.x > -1);
 		Step("60");
 		var pushed = other.position;
 		Assert.True(pushed.x > 10);
@@ -144,13 +157,16 @@ public class GameTests {
 	[Fact]
 	public void NewMeteorTakesItsCoresStageAndHeadsThere() {
 		Game.Begin(2);
-		Get<core>("core").stage = 3;
-		var meteor = Meteor(0, 10);
-		Assert.InRange(meteor.density, 1.75f, 2.5f);
+		particles meteor = null;
+		for (int stage = 1; stage <= 4; stage++) {
+			Get<core>("core").stage = stage;
+			meteor = Meteor(0, 10);
+			Assert.InRange(meteor.density, 1 + stage / 4f, 1 + stage / 2f);
+			Assert.InRange(meteor.taggy, stage, System.Math.Min(stage + 1, 4));
+			Assert.Equal(new[] { Color.yellow, Color.red, Brown, Color.blue }[meteor.taggy - 1], meteor.renderer.material.color);
+		}
 		Assert.Equal(meteor.density / 2, meteor.transform.localScale.x);
 		Assert.Equal(meteor.density, meteor.rigidbody.mass);
-		Assert.InRange(meteor.taggy, 3, 4);
-		Assert.Equal(meteor.taggy == 3 ? Brown : Color.blue, meteor.renderer.material.color);
 		Assert.True(meteor.rigidbody.velocity.x < 0 && meteor.rigidbody.velocity.y < 0);
 		Assert.True(Meteor(0, -10, "Spawner2").rigidbody.velocity.x > 0);
 		meteor.rigidbody.velocity = Vector3.zero;
@@ -168,7 +184,7 @@ public class GameTests {
 		first.taggy = 1;
 		var density = first.density;
 		Step("60");
-		Assert.Same(core.transform, first.transform.parent);
+		Stuck(first, core);
 		Assert.Equal(density, core.totalDensity);
 		Assert.Equal(density, core.levelprogress);
 		var second = Meteor(-6, 0);
@@ -177,8 +193,9 @@ public class GameTests {
 		var other = Meteor(-6, 0.3f);
 		other.taggy = 2;
 		Step("90");
-		Assert.Same(core.transform, second.transform.parent);
+		Stuck(second, core);
 		Assert.Equal(density, core.totalDensity, 0.001f);
+		Assert.Equal(density, core.levelprogress, 0.001f);
 		Assert.Null(other.transform.parent);
 		var free = Meteor(-10, 4);
 		free.rigidbody.velocity = Vector3.zero;
@@ -194,6 +211,8 @@ public class GameTests {
 	public void CoreGrowsAStageAtEachThresholdAndWrapsAtTheWalls() {
 		Game.Begin(2);
 		var core = Get<core>("core");
+		Step("1");
+		Assert.Equal(new Color(0, 1, 0.6392157f), core.renderer.material.color);
 		core.levelprogress = 5;
 		foreach (var (density, color) in new[] { (10f, Color.yellow), (30f, Color.red), (60f, Brown) }) {
 			core.totalDensity = density;
@@ -216,6 +235,10 @@ public class GameTests {
 	[Fact]
 	public void PassingADensityOf100WinsOnceAndTheMenuButtonGoesBack() {
 		Game.Begin(2);
+		Get<core>("core").totalDensity = 101;
+		Step("1");
+		Assert.Equal(1, Count("Player1Wins(Clone)"));
+		Game.Begin(2);
 		Get<core>("core2").totalDensity = 101;
 		Step("2");
 		Assert.Equal(0, Count("Player1Wins(Clone)"));
@@ -233,8 +256,12 @@ public class GameTests {
 		var bar = Get<progressbar>("Bar1");
 		core.levelprogress = 5;
 		Step("1");
-		Assert.Equal(31, bar.transform.localScale.x, 0.001f);
+		Assert.Equal(new Vector3(31, 30, 1), bar.transform.localScale);
+		core.stage = 2;
 		core.levelprogress = 10;
+		Step("2");
+		Assert.Equal(31, bar.transform.localScale.x);
+		core.levelprogress = 20;
 		Step("1");
 		Assert.Equal(2, bar.transform.localScale.x);
 		for (int stage = 1; stage <= 4; stage++) {
