@@ -15,7 +15,10 @@ namespace UnityEngine {
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 		public static bool GetKey(string name) => held.Contains(name);
 		public static bool GetKeyUp(string name) => before.Contains(name) && !held.Contains(name);
-		public static bool GetKeyDown(KeyCode key) => GetKey(key.ToString().ToLower()) && !before.Contains(key.ToString().ToLower());
+		public static bool GetKeyDown(KeyCode key) {
+			var name = key.ToString().ToLower();
+			return GetKey(name) && !before.Contains(name);
+		}
 	}
 
 	public static class GUI {

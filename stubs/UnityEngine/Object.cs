@@ -31,7 +31,7 @@ namespace UnityEngine {
 		public static void DontDestroyOnLoad(Object target) => Owner(target).kept = true;
 
 		public static Object[] FindObjectsOfType(Type type) =>
-			PlayerLoop.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			PlayerLoop.Components().Where(type.IsInstanceOfType).ToArray();
 
 		static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 	}

@@ -22,6 +22,7 @@ namespace UnityEngine {
 			quit = false;
 			Random.generator = new(1);
 			Load(level);
+			Flush();
 		}
 
 		// A prefab is kept aside: only its clones live.
@@ -32,6 +33,8 @@ namespace UnityEngine {
 		}
 
 		public static GameObject[] Live() => objects.Where(g => !g.destroyed).ToArray();
+
+		internal static Component[] Components() => Live().SelectMany(g => g.components).ToArray();
 
 		public static void Frame(IEnumerable<string> keys, Dictionary<string, float> axes, GameObject mouseOver, GameObject mousePress, string buttonPressed) {
 			Input.before = Input.held;
@@ -44,7 +47,7 @@ namespace UnityEngine {
 				hovered = mouseOver;
 			}
 			mousePress?.SendMessage("OnMouseDown");
-			foreach (var component in Live().SelectMany(g => g.components).Where(c => !c.started).ToArray()) {
+			foreach (var component in Components().Where(c => !c.started)) {
 				component.started = true;
 				component.Send("Start");
 			}
@@ -59,7 +62,7 @@ namespace UnityEngine {
 		}
 
 		static void Send(string message) {
-			foreach (var component in Live().SelectMany(g => g.components).ToArray()) {
+			foreach (var component in Components()) {
 				component.Send(message);
 			}
 		}
@@ -72,7 +75,6 @@ namespace UnityEngine {
 			Application.loadedLevel = level;
 			Console.WriteLine("level " + level + " " + scenes[level].Method.Name);
 			scenes[level]();
-			Flush();
 		}
 
 		static void Flush() {
