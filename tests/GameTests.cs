@@ -101,15 +101,17 @@ public class GameTests {
 	[Fact]
 	public void PulseChargesWhileHeldAndFiresWhenLetGo() {
 		Game.Begin(2);
-		var controls = Get<AstroControls>("core");
-		Pulse("left shift", "core", 1);
-		Step("10 left shift");
-		Assert.Equal(0, controls.pulseStrength);
-		Assert.DoesNotContain("sound", Step("1"));
-		Step("400 left shift");
-		Assert.Equal(0, controls.pulseStrength);
-		Assert.Equal(1, Count("Pulse1(Clone)"));
-		Pulse("space", "core2", 2);
+		foreach (var (key, player, playerID) in new[] { ("left shift", "core", 1), ("space", "core2", 2) }) {
+			var controls = Get<AstroControls>(player);
+			Pulse(key, player, playerID);
+			Step("10 " + key);
+			Assert.Equal(0, controls.pulseStrength);
+			Assert.DoesNotContain("sound", Step("1"));
+			Step("400 " + key);
+			Assert.Equal(0, controls.pulseStrength);
+			Assert.Equal(1, Count("Pulse" + playerID + "(Clone)"));
+			Assert.DoesNotContain("sound", Step("1"));
+		}
 	}
 
 	[Fact]

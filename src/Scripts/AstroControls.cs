@@ -120,13 +120,13 @@ public class AstroControls : MonoBehaviour {
 
 
 			
-			if (Input.GetKey("space") || (Input.GetKey("joystick 2 button 0") && canPulse) )
+			if ((Input.GetKey("space") || Input.GetKey("joystick 2 button 0")) && canPulse)
 			{
 				pulse0.transform.position = transform.position;
 				pulse0.transform.localScale *= 0.999f;
 				pulse();
 			}
-			else if (Input.GetKeyUp("space") || (Input.GetKeyUp("joystick 2 button 0") && canPulse))
+			else if ((Input.GetKeyUp("space") || Input.GetKeyUp("joystick 2 button 0")) && canPulse)
 			{
 				releasePulse();
 				audio.Play();
