@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class pulsevelocity : MonoBehaviour {
 	public float thrust;
-	Vector3 playa;
-	Vector3 particlez;
-	Vector2 x_y_ratios;
+	Vector3 origin;
+	Vector3 target;
+	Vector2 direction;
 	// Use this for initialization
 	void Start () {
 	
@@ -21,18 +21,18 @@ void OnTriggerEnter(Collider col)
 {
 			if(col.gameObject.name.Contains("Meteor") && col.transform.parent == null)
 			{
-				playa = transform.position;
-				particlez = col.transform.position;
-				x_y_ratios = new Vector2(particlez.x-playa.x, particlez.y-playa.y).normalized;
-			col.rigidbody.velocity += new Vector3(thrust*x_y_ratios.x, thrust*x_y_ratios.y, 0.0f)*10;
+				origin = transform.position;
+				target = col.transform.position;
+				direction = new Vector2(target.x-origin.x, target.y-origin.y).normalized;
+			col.rigidbody.velocity += new Vector3(thrust*direction.x, thrust*direction.y, 0.0f)*10;
 			}
 
 			if(col.gameObject.name.Contains("core") && col.transform.parent == null)
 			{
-			playa = transform.position;
-			particlez = col.transform.position;
-			x_y_ratios = new Vector2(particlez.x-playa.x, particlez.y-playa.y).normalized;
-			col.SendMessage("pulsePushed", x_y_ratios);
+			origin = transform.position;
+			target = col.transform.position;
+			direction = new Vector2(target.x-origin.x, target.y-origin.y).normalized;
+			col.SendMessage("pulsePushed", direction);
 
 			}
 
