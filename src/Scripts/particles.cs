@@ -32,30 +32,30 @@ public class particles : MonoBehaviour {
 			blackie = GameObject.Find("core2");
 		}
 		
-		var stagey = blackie.GetComponent<core>().stage;
+		var coreStage = blackie.GetComponent<core>().stage;
 		
-		density = UnityEngine.Random.Range(1f,1f+stagey/4f) + stagey/4f + blackie.GetComponent<core>().totalDensity/40f;
+		density = UnityEngine.Random.Range(1f,1f+coreStage/4f) + coreStage/4f + blackie.GetComponent<core>().totalDensity/40f;
 		transform.localScale = new Vector3(density/2, density/2, density/2);
 		
 		
 		rigidbody.mass = density;
 		
-		var probs = UnityEngine.Random.Range(stagey, 2+stagey);
-		if(probs > 4) probs = 4;
-		taggy = probs;
-		if(probs == 1)
+		var meteorStage = UnityEngine.Random.Range(coreStage, 2+coreStage);
+		if(meteorStage > 4) meteorStage = 4;
+		taggy = meteorStage;
+		if(meteorStage == 1)
 		{
 			renderer.material.color = Color.yellow;
 		}
-		if(probs == 2)
+		if(meteorStage == 2)
 		{
 			renderer.material.color = Color.red;
 		}
-		if(probs == 3)
+		if(meteorStage == 3)
 		{
 			renderer.material.color = new Color(0.54509807f, 0.27058825f, 0.07450981f);
 		}
-		if(probs > 3)
+		if(meteorStage > 3)
 		{
 			renderer.material.color = Color.blue;
 		}
