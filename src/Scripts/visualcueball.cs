@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class visualcueball : MonoBehaviour {
 	GameObject player;
-	float exist;
 	// Use this for initialization
 	void Start () {
 		player = GameObject.Find("Astronaut1");
@@ -10,8 +9,7 @@ public class visualcueball : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		exist = player.GetComponent<AstroControls>().pulseStrength;
-		if(exist >= 0.1f)
+		if(player.GetComponent<AstroControls>().pulseStrength >= 0.1f)
 		{
 			renderer.enabled = true;
 		}
