@@ -177,7 +177,7 @@ public class AstroControls : MonoBehaviour {
 		pulse0.transform.position = new Vector3(1000.0f, 1000.0f, 0.0f);
 		if (playerID == 1)
 		{
-			pulse1.GetComponent<pulsevelocity>().thrust = 0.5f + pulseStrength / 1.0f;
+			pulse1.GetComponent<pulsevelocity>().thrust = 0.5f + pulseStrength;
 			
 			pulse1.renderer.material = transparentBlue;
 			
@@ -187,7 +187,7 @@ public class AstroControls : MonoBehaviour {
 		}
 		else if (playerID == 2)
 		{
-			pulse12.GetComponent<pulsevelocity>().thrust = 0.5f + pulseStrength / 1.0f;
+			pulse12.GetComponent<pulsevelocity>().thrust = 0.5f + pulseStrength;
 			
 			pulse12.renderer.material = transparentBlue;
 			
